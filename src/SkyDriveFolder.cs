@@ -1,0 +1,7 @@
+namespace SkyDriveSimpleLibrary
+{
+    public class SkyDriveFolder
+    {
+        public string WebDAVUrl { get; set; }
+    }
+}
